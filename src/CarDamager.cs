@@ -1,0 +1,54 @@
+using System.Collections;
+using UnityEngine;
+
+public class CarDamager : MonoBehaviour
+{
+	public CarDamager()
+	{
+	}
+
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+		if (!damageOn)
+		{
+			// While damage is off, every frame starts another one-second wait, and the first to
+			// finish re-enables damage.
+			base.StartCoroutine(delay());// re-enables damage after a delay if damage is off
+		}
+	}
+
+	private void OnCollisionEnter(Collision other)
+	{
+		if (other.transform.root.tag == "Enemy" && damageOn)
+		{
+			other.gameObject.transform.root.GetComponent<CarHealth>().TakeDamage(damage);// used transform.root.getComponent in case car falls over or we hit a childmesh inside their car
+			if (damageOn)
+			{
+				score += 4;
+				// The running score is added each hit. Hits give 4, 8 and 12, so three hits raise
+				// TotalScore by 24.
+				PlayerPrefs.SetInt("TotalScore", PlayerPrefs.GetInt("TotalScore") + score);
+				Debug.Log(score);
+			}
+			// The one-second cooldown stops a single crash from counting repeatedly.
+			damageOn = false;
+		}
+	}
+
+	private IEnumerator delay()
+	{
+		yield return new WaitForSeconds(1f);
+		damageOn = true;
+	}
+
+	private bool damageOn = true;
+
+	public float damage = 10f;
+
+	public int score;
+
+}

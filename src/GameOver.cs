@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Empty component. Attaching it adds no behaviour.
+/// </summary>
+public class GameOver : MonoBehaviour
+{
+	public GameOver()
+	{
+	}
+
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+}

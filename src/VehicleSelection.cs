@@ -1,0 +1,113 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class VehicleSelection : MonoBehaviour {
+	public Transform[] cars;
+	/// <summary>
+	/// Next and Back move this index freely; Update wraps it, so -1 becomes the last car and
+	/// cars.Length becomes 0.
+	/// </summary>
+	private int i;
+	public float speed = 2.5f;
+	public int[] prices;
+	public GameObject unlockbtn,lockBtn;
+	private int currCarPrice;
+	public Text price,price2,TotalEarning;
+	public GameObject selectbtn,cashDialog,loadingScreenBG;
+	private AsyncOperation ao;
+	// Use this for initialization
+	void Start () {
+		Time.timeScale=1;
+		cashDialog.SetActive (false);
+		PlayerPrefs.SetInt ("FirstTime", 1);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		TotalEarning.text = PlayerPrefs.GetInt ("TotalScore").ToString ();
+		if (i < 0) {
+			i = cars.Length-1;
+		}
+		if (i == cars.Length) 
+		{
+			i = 0;
+		}
+		// A car counts as owned when its price is 0 or "Unlocked"+i holds i itself.
+		if (currCarPrice == 0 || PlayerPrefs.GetInt ("Unlocked" + i) == i) {
+			price.text=" ".ToString();
+			price2.text=" ".ToString();
+		} else {
+			price2.text="Unlock At".ToString();
+			price.text = currCarPrice.ToString()+" xp";
+		}
+		currCarPrice = prices [i];
+		if (currCarPrice == 0||PlayerPrefs.GetInt("Unlocked"+i)==i) {
+			unlockbtn.SetActive (false);
+			lockBtn.SetActive (false);
+			selectbtn.SetActive (true);
+		} else
+		{
+			lockBtn.SetActive (true);
+			unlockbtn.SetActive (true);
+			selectbtn.SetActive (false);
+		};
+
+		ActiveCras (i);  
+	}
+
+
+	public void Next()
+	{
+		i = i + 1;
+	}
+	public void Back()
+	{
+		i = i - 1;
+	}
+
+	public void Unlock()
+	{
+		// The total must be strictly above the price; an equal total opens cashDialog.
+		if(PlayerPrefs.GetInt("TotalScore")>currCarPrice)
+		{
+			PlayerPrefs.SetInt("TotalScore",PlayerPrefs.GetInt("TotalScore")-currCarPrice);
+			PlayerPrefs.SetInt ("Unlocked" + i, i);
+			PlayerPrefs.SetInt("unlockedLevels",0);
+		}
+		else
+		{
+			cashDialog.SetActive (true);
+		}
+	}
+	public void Ok()
+	{
+		cashDialog.SetActive (false);
+	}
+	public void Select()
+	{
+		loadingScreenBG.gameObject.SetActive (true);
+		// LoadScene completes at the end of the frame, so SelectedCar is still written before the
+		// next scene's Start reads it.
+		SceneManager.LoadScene (SceneManager.GetActiveScene ().buildIndex+1);
+		PlayerPrefs.SetInt ("SelectedCar",i);
+
+	}
+	public void PreviousLevel()
+	{
+		SceneManager.LoadScene (SceneManager.GetActiveScene ().buildIndex-1);
+	}
+	void ActiveCras (int j)
+	{
+		// Only the car at index j stays active.
+		for (int y = 0; y<cars.Length; y++) 
+		{
+			if (y == j) {
+				cars [y].gameObject.SetActive (true);
+			} else {
+				cars [y].gameObject.SetActive (false);
+			}
+
+		}
+	}
+}
