@@ -29,6 +29,7 @@ public class CarDamager : MonoBehaviour
 			if (damageOn)
 			{
 				score += 4;
+				ScoreManager.score = score;
 				// The running score is added each hit. Hits give 4, 8 and 12, so three hits raise
 				// TotalScore by 24.
 				PlayerPrefs.SetInt("TotalScore", PlayerPrefs.GetInt("TotalScore") + score);
