@@ -35,8 +35,10 @@ public class CarDamager : MonoBehaviour
 				PlayerPrefs.SetInt("TotalScore", PlayerPrefs.GetInt("TotalScore") + score);
 				Debug.Log(score);
 			}
-			// The one-second cooldown stops a single crash from counting repeatedly.
+			// The one-second cooldown stops a single crash from counting repeatedly. Waits left from the
+			// last cooldown are stopped, so none of them ends this one early.
 			damageOn = false;
+			base.StopAllCoroutines();
 		}
 	}
 

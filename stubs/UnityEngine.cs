@@ -187,6 +187,11 @@ namespace UnityEngine
 			Engine.Step(this, routine);
 		}
 
+		public void StopAllCoroutines()
+		{
+			Engine.jobs.RemoveAll(j => j.owner == this && j.routine != null);
+		}
+
 		public void Invoke(string methodName, float time)
 		{
 			Engine.jobs.Add(new Engine.Job { owner = this, method = methodName, at = Engine.now + time, frame = Engine.frame });
