@@ -33,7 +33,7 @@ public class UIScript : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-        if(ControlFreak2.CF2Input.GetKeyDown(KeyCode.Escape))
+        if(ControlFreak2.CF2Input.GetKeyDown(KeyCode.Escape) && objective.activeSelf)
         {
             BtnOk();
         }

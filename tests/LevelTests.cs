@@ -110,7 +110,7 @@ public class LevelTests : Play
 	public void PauseResumeAndRestart()
 	{
 		StartLevel(4);
-		Run("hit Cruiser Enemy1", "click BtnPause TaskOnClick");
+		Run("hit Cruiser Enemy1", "click BtnPause TaskOnClick", "key Escape", "wait 0.02");
 		Assert.True(Shown("PauseDialog"));
 		Assert.Equal(0f, Time.timeScale);
 		Run("click UICanvas Btn_Resume");
