@@ -30,9 +30,8 @@ public class CarDamager : MonoBehaviour
 			{
 				score += 4;
 				ScoreManager.score = score;
-				// The running score is added each hit. Hits give 4, 8 and 12, so three hits raise
-				// TotalScore by 24.
-				PlayerPrefs.SetInt("TotalScore", PlayerPrefs.GetInt("TotalScore") + score);
+				// Each hit adds its 4 to TotalScore, so three hits raise it by 12.
+				PlayerPrefs.SetInt("TotalScore", PlayerPrefs.GetInt("TotalScore") + 4);
 				Debug.Log(score);
 			}
 			// The one-second cooldown stops a single crash from counting repeatedly. Waits left from the

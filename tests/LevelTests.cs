@@ -24,14 +24,14 @@ public class LevelTests : Play
 	}
 
 	[Fact]
-	public void Ramming_AddsFourToTheScoreAndTheRunningScoreToTheTotal()
+	public void Ramming_AddsFourToTheScoreAndToTheTotal()
 	{
 		StartLevel(4);
 		Ram("Enemy1", 2);
 		Assert.Equal("Score: 8", Text("ScoreLabel"));
 		Ram("Enemy1", 1);
-		Assert.Equal(24, PlayerPrefs.GetInt("TotalScore"));
-		Assert.Equal("24", Text("TotalScore"));
+		Assert.Equal(12, PlayerPrefs.GetInt("TotalScore"));
+		Assert.Equal("12", Text("TotalScore"));
 		Assert.Equal("12", Text("LevelScore"));
 		Assert.Equal("Score: 12", Text("ScoreLabel"));
 	}
@@ -75,7 +75,7 @@ public class LevelTests : Play
 		Assert.False(Shown("BtnPause"));
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(1, PlayerPrefs.GetInt("LockLevels"));
-		Assert.Equal(84 + 50, PlayerPrefs.GetInt("TotalScore"));
+		Assert.Equal(24 + 50, PlayerPrefs.GetInt("TotalScore"));
 		Run("click UICanvas Btn_Next");
 		Assert.True(Shown("Loading"));
 		Run("wait 0.02");
