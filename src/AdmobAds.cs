@@ -53,7 +53,10 @@ public class AdmobAds : MonoBehaviour {
 		string adUnitId = androidInterstitial;
 		#endif
 		
-		// Create an interstitial.
+		// Destroy the last interstitial, then create an interstitial.
+		if (interstitial != null) {
+			interstitial.Destroy();
+		}
 		interstitial = new InterstitialAd(adUnitId);
 		// Register for ad events.
 		interstitial.OnAdLoaded += HandleInterstitialLoaded;

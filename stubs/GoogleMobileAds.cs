@@ -116,5 +116,10 @@ namespace GoogleMobileAds.Api
 		{
 			return loaded;
 		}
+
+		public void Destroy()
+		{
+			loaded = false;
+		}
 	}
 }
