@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class CarDamager : MonoBehaviour
 {
-	public CarDamager()
-	{
-	}
-
 	private void Start()
 	{
 	}

@@ -3,10 +3,6 @@ using UnityEngine.UI;
 
 public class CarHealth : MonoBehaviour
 {
-	public CarHealth()
-	{
-	}
-
 	private void Start()
 	{
 		cur_Health = max_Health;

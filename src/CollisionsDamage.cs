@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class CollisionsDamage : MonoBehaviour
 {
-	public CollisionsDamage()
-	{
-	}
-
 	private void Start()
 	{
 	}

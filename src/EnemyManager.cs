@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class EnemyManager : MonoBehaviour
 {
-	public EnemyManager()
-	{
-	}
-
 	private void Start()
 	{
 		this.check = false;

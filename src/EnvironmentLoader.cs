@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class EnvironmentLoader : MonoBehaviour
 {
-	public EnvironmentLoader()
-	{
-	}
-
 	private void Awake()
 	{
 		// Spawns a copy at the prefab's own stored position and rotation, during Awake before any

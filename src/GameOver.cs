@@ -6,10 +6,6 @@ using UnityEngine.UI;
 /// </summary>
 public class GameOver : MonoBehaviour
 {
-	public GameOver()
-	{
-	}
-
 	private void Start()
 	{
 	}

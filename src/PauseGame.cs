@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class PauseGame : MonoBehaviour
 {
-	public PauseGame()
-	{
-	}
-
     public GameObject PausePanel;
 
 	private void Start()

@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class Remaining : MonoBehaviour
 {
-	public Remaining()
-	{
-	}
-
 	private void Start()
 	{
 	}

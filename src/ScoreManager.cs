@@ -3,10 +3,6 @@ using UnityEngine.UI;
 
 public class ScoreManager : MonoBehaviour
 {
-	public ScoreManager()
-	{
-	}
-
 	private void Awake()
 	{
 		this.text = base.GetComponent<Text>();// so that the local 'text' text variable is in the local object

@@ -3,10 +3,6 @@ using UnityEngine.UI;
 
 public class Timer : MonoBehaviour
 {
-	public Timer()
-	{
-	}
-
 	private void Start()
 	{
 		// Time.time is scaled, so the timer freezes while timeScale is 0.

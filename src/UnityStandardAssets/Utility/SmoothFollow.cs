@@ -9,10 +9,6 @@ namespace UnityStandardAssets.Utility
 	/// </summary>
 	public class SmoothFollow : MonoBehaviour
 	{
-		public SmoothFollow()
-		{
-		}
-
 		private void Start()
 		{
 		}

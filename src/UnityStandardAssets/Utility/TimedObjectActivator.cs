@@ -11,10 +11,6 @@ namespace UnityStandardAssets.Utility
 	/// </summary>
 	public class TimedObjectActivator : MonoBehaviour
 	{
-		public TimedObjectActivator()
-		{
-		}
-
 		private void Awake()
 		{
 			foreach (TimedObjectActivator.Entry current in this.entries.entries)
@@ -82,10 +78,6 @@ namespace UnityStandardAssets.Utility
 		[Serializable]
 		public class Entry
 		{
-			public Entry()
-			{
-			}
-
 			public GameObject target;
 
 			public TimedObjectActivator.Action action;
@@ -96,10 +88,6 @@ namespace UnityStandardAssets.Utility
 		[Serializable]
 		public class Entries
 		{
-			public Entries()
-			{
-			}
-
 			public TimedObjectActivator.Entry[] entries;
 		}
 	}

@@ -5,10 +5,6 @@ namespace UnityStandardAssets.Utility
 {
 	public class TimedObjectDestructor : MonoBehaviour
 	{
-		public TimedObjectDestructor()
-		{
-		}
-
 		private void Awake()
 		{
 			// Invoked by name, so renaming DestroyNow silently stops the timeout.
