@@ -45,14 +45,12 @@ namespace UnityStandardAssets.Utility
 		{
 			yield return new WaitForSeconds(entry.delay);
 			entry.target.SetActive(true);
-			yield break;
 		}
 
 		private IEnumerator Deactivate(TimedObjectActivator.Entry entry)
 		{
 			yield return new WaitForSeconds(entry.delay);
 			entry.target.SetActive(false);
-			yield break;
 		}
 
 		private IEnumerator ReloadLevel(TimedObjectActivator.Entry entry)
@@ -61,7 +59,6 @@ namespace UnityStandardAssets.Utility
 			// Loads the first loaded scene, which is not necessarily the scene holding this
 			// object.
 			SceneManager.LoadScene(SceneManager.GetSceneAt(0).name);
-			yield break;
 		}
 
 		public TimedObjectActivator.Entries entries = new TimedObjectActivator.Entries();
