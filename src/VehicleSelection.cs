@@ -35,10 +35,10 @@ public class VehicleSelection : MonoBehaviour {
 		}
 		// A car counts as owned when its price is 0 or "Unlocked"+i holds i itself.
 		if (currCarPrice == 0 || PlayerPrefs.GetInt ("Unlocked" + i) == i) {
-			price.text=" ".ToString();
-			price2.text=" ".ToString();
+			price.text=" ";
+			price2.text=" ";
 		} else {
-			price2.text="Unlock At".ToString();
+			price2.text="Unlock At";
 			price.text = currCarPrice.ToString()+" xp";
 		}
 		currCarPrice = prices [i];
