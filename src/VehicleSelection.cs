@@ -8,7 +8,7 @@ public class VehicleSelection : MonoBehaviour {
 	/// Next and Back move this index freely; Update wraps it, so -1 becomes the last car and
 	/// cars.Length becomes 0.
 	/// </summary>
-	private int i;
+	private int carIndex;
 	public float speed = 2.5f;
 	public int[] prices;
 	public GameObject unlockbtn,lockBtn;
@@ -26,23 +26,23 @@ public class VehicleSelection : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		TotalEarning.text = PlayerPrefs.GetInt ("TotalScore").ToString ();
-		if (i < 0) {
-			i = cars.Length-1;
+		if (carIndex < 0) {
+			carIndex = cars.Length-1;
 		}
-		if (i == cars.Length) 
+		if (carIndex == cars.Length) 
 		{
-			i = 0;
+			carIndex = 0;
 		}
-		// A car counts as owned when its price is 0 or "Unlocked"+i holds i itself.
-		if (currCarPrice == 0 || PlayerPrefs.GetInt ("Unlocked" + i) == i) {
+		// A car counts as owned when its price is 0 or "Unlocked"+carIndex holds carIndex itself.
+		if (currCarPrice == 0 || PlayerPrefs.GetInt ("Unlocked" + carIndex) == carIndex) {
 			price.text=" ";
 			price2.text=" ";
 		} else {
 			price2.text="Unlock At";
 			price.text = currCarPrice.ToString()+" xp";
 		}
-		currCarPrice = prices [i];
-		if (currCarPrice == 0||PlayerPrefs.GetInt("Unlocked"+i)==i) {
+		currCarPrice = prices [carIndex];
+		if (currCarPrice == 0||PlayerPrefs.GetInt("Unlocked"+carIndex)==carIndex) {
 			unlockbtn.SetActive (false);
 			lockBtn.SetActive (false);
 			selectbtn.SetActive (true);
@@ -53,17 +53,17 @@ public class VehicleSelection : MonoBehaviour {
 			selectbtn.SetActive (false);
 		};
 
-		ActiveCras (i);  
+		ActiveCars (carIndex);  
 	}
 
 
 	public void Next()
 	{
-		i = i + 1;
+		carIndex = carIndex + 1;
 	}
 	public void Back()
 	{
-		i = i - 1;
+		carIndex = carIndex - 1;
 	}
 
 	public void Unlock()
@@ -72,7 +72,7 @@ public class VehicleSelection : MonoBehaviour {
 		if(PlayerPrefs.GetInt("TotalScore")>currCarPrice)
 		{
 			PlayerPrefs.SetInt("TotalScore",PlayerPrefs.GetInt("TotalScore")-currCarPrice);
-			PlayerPrefs.SetInt ("Unlocked" + i, i);
+			PlayerPrefs.SetInt ("Unlocked" + carIndex, carIndex);
 			PlayerPrefs.SetInt("unlockedLevels",0);
 		}
 		else
@@ -90,14 +90,14 @@ public class VehicleSelection : MonoBehaviour {
 		// LoadScene completes at the end of the frame, so SelectedCar is still written before the
 		// next scene's Start reads it.
 		SceneManager.LoadScene (SceneManager.GetActiveScene ().buildIndex+1);
-		PlayerPrefs.SetInt ("SelectedCar",i);
+		PlayerPrefs.SetInt ("SelectedCar",carIndex);
 
 	}
 	public void PreviousLevel()
 	{
 		SceneManager.LoadScene (SceneManager.GetActiveScene ().buildIndex-1);
 	}
-	void ActiveCras (int j)
+	void ActiveCars (int j)
 	{
 		// Only the car at index j stays active.
 		for (int y = 0; y<cars.Length; y++) 
