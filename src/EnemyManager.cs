@@ -4,23 +4,23 @@ public class EnemyManager : MonoBehaviour
 {
 	private void Start()
 	{
-		this.check = false;
-		this.index = 1f;
+		this.successShown = false;
+		this.timer = 1f;
 	}
 
 	private void Update()
 	{
-		this.index -= Time.deltaTime;
-		// check makes Dia_Success fire only once, when no object tagged "Enemy" remains.
-		if (GameObject.FindGameObjectsWithTag("Enemy").Length < 1 && !this.check)
+		this.timer -= Time.deltaTime;
+		// successShown makes Dia_Success fire only once, when no object tagged "Enemy" remains.
+		if (GameObject.FindGameObjectsWithTag("Enemy").Length < 1 && !this.successShown)
 		{
-			this.index = 1f;
-			this.check = true;
+			this.timer = 1f;
+			this.successShown = true;
 			GameObject.FindGameObjectWithTag("Canvas").GetComponent<UIScript>().Dia_Success();
 		}
 	}
 
-	private bool check;
+	private bool successShown;
 
-	private float index;
+	private float timer;
 }
