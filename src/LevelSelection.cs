@@ -56,9 +56,9 @@ public class LevelSelection : MonoBehaviour {
 		}
 
 	}
-	public void LoadLevel(int a){
+	public void LoadLevel(int buildIndex){
 		loadingScreenBG.gameObject.SetActive (true);
-		SceneManager.LoadScene (a);
+		SceneManager.LoadScene (buildIndex);
 	}
     public void BckBtn(){
         if (Advertisement.IsReady ()) {

@@ -107,10 +107,10 @@ public class UIScript : MonoBehaviour {
 	{
 		LoadTheLevel (3);
 	}
-	public void LoadTheLevel(int a)
+	public void LoadTheLevel(int buildIndex)
 	{
 		loadingScreenBG.gameObject.SetActive (true);
-		SceneManager.LoadScene (a);
+		SceneManager.LoadScene (buildIndex);
 	}
 	public void ShowBusted()
 	{
